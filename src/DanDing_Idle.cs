@@ -1,0 +1,14 @@
+public class DanDing_Idle : StateBase<DanDing>
+{
+    public override void Enter(DanDing target)
+    {
+        base.Enter(target);
+
+        target.LootAtPlayer();
+        target.ani.Play("idle");
+
+        target.gameTimer.Register(0.5f, () => {
+            target.PlayAi();
+        });
+    }
+}

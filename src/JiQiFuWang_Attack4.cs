@@ -1,0 +1,34 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class JiQiFuWang_Attack4 : StateBase<JiQiFuWang>
+{
+    public override void Enter(JiQiFuWang target)
+    {
+        base.Enter(target);
+
+        target.LootAtPlayer();
+        target.ani.Play("attack4", 0, 0);
+        Vector3 nextDir = Singleton<GameFacade>.Instance.PlayerManager.pCtl.transform.position;
+        nextDir.y = target.transform.position.y;
+        target.transform.DOJump(nextDir, 2f, 1, 0.35f).SetDelay(0.1f).onComplete = () =>
+        {
+            target.AttackCheck(target, target.attackTf.position, new Vector2(2.5f, 1.5f), Defines.PlayerMask);
+            //二阶段多发子弹
+            if (target.CurHp <= target.MaxHp * 0.5f)
+            {
+                target.CreateFireBullet(Vector3.up);
+                target.CreateFireBullet(Vector3.left);
+                target.CreateFireBullet(Vector3.right);
+                target.CreateFireBullet((Vector3.right + Vector3.up).normalized);
+                target.CreateFireBullet((Vector3.left + Vector3.up).normalized);
+            }
+            target.ShakeCamera();
+            target.PlaySound("Sounds/explode");
+        };
+        target.gameTimer.Register(1f, () =>
+        {
+            target.machine.ChangeState(JiQiFuWangType.Idle);
+        });
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class JijiaJianShi_RollBack : StateBase<JiJiaJianShi>
+{
+    public override void Enter(JiJiaJianShi target)
+    {
+       
+        target.ani.Play("roll_back"); 
+        target.PlaySound("Sounds/dash", false);
+        target.gameTimer.Register(0.32f, () =>
+        {
+            target.machine.ChangeState(JiJiaJianShiType.Sprint_Light_Attack);
+        });
+    }
+
+    public override void Execute(JiJiaJianShi target)
+    {
+        target.Move(-target.MoveSpeed);
+        target.transform.position = Common.LimitPosToScreen_X(target.transform);
+    }
+}
