@@ -19,7 +19,7 @@ public class LossUI : SingletonUI<LossUI>
         base.Init();
         Find<Button>("bg/returnBtn").onClick.AddListener(onReturnBtn);
         Find<Button>("bg/againBtn").onClick.AddListener(onAgainBtn);
-        if (SceneManager.GetActiveScene().name == "wait")
+        if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "wait")
         {
             Find<Button>("bg/againBtn").gameObject.SetActive(false);
         }

@@ -10,6 +10,7 @@ public class Player : ICharacter {
     public CommandBase cmd;
     /// 前一个指令
     public CommandBase preCmd;
+    public StateMachine<Player, UnDoCommandType> machine;
     /// 注册指令表驱动动作
     private Dictionary<CommandType, CommandBase> cmdDic;
     /// 控制器输入到移动

@@ -20,7 +20,7 @@ public class PostEffectManager : BaseManager
         PostEffectsBase post = null;
         switch (type)
         {
-            case PostEffectType.MaskEffect:
+            case PostEffectType.Mask:
                 post = cam.transform.TryGetComponent<Mask>();
                 break;
         }

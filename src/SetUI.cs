@@ -23,7 +23,7 @@ public class SetUI : SingletonUI<SetUI>
     protected override void Init()
     {
         base.Init();
-        if (SceneManager.GetActiveScene().name == "login")
+        if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "login")
         {
             Find("content/btn4").SetActive(false);
         }
