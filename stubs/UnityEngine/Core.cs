@@ -848,11 +848,9 @@ namespace UnityEngine
     /// <summary>No keyboard or mouse reaches the game here: the host's typed commands act on the UI instead.</summary>
     public static class Input
     {
-        internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        internal static bool mouse;
-        public static Vector3 mousePosition { get; internal set; }
-        public static float GetAxisRaw(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0; }
-        public static bool GetMouseButton(int button) { return mouse; }
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        public static float GetAxisRaw(string axisName) { return 0; }
+        public static bool GetMouseButton(int button) { return false; }
         public static bool GetMouseButtonDown(int button) { return false; }
         public static bool GetMouseButtonUp(int button) { return false; }
     }
