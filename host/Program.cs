@@ -30,6 +30,10 @@ public static class Program
 public static class Host
 {
     private static readonly CultureInfo ci = CultureInfo.InvariantCulture;
+    private static readonly Dictionary<string, int> ArgCount = new Dictionary<string, int>
+    {
+        { "show", 0 }, { "tap", 1 }, { "down", 1 }, { "up", 1 }, { "drag", 3 }, { "slide", 2 }, { "wait", 1 }, { "quit", 0 },
+    };
 
     /// <summary>Loads the first scene, "login", and runs its first frames.</summary>
     public static void Start()
@@ -46,8 +50,15 @@ public static class Host
     {
         string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return "";
+        if (!ArgCount.TryGetValue(w[0], out int n)) return "unknown command " + w[0] + "\n";
+        if (w.Length != n + 1) return w[0] + " takes " + n + " argument(s)\n";
+        float[] num = new float[w.Length];
+        for (int i = w[0] == "wait" ? 1 : 2; i < w.Length; i++)
+        {
+            if (!float.TryParse(w[i], NumberStyles.Float, ci, out num[i])) return "not a number " + w[i] + "\n";
+        }
         GameObject go = null;
-        if (w.Length > 1 && w[0] != "wait")
+        if (n > 0 && w[0] != "wait")
         {
             go = Find(w[1]);
             if (go == null) return "no object " + w[1] + "\n";
@@ -62,28 +73,27 @@ public static class Host
                 break;
             case "down": Pointer<IPointerDownHandler>(go, (h, e) => h.OnPointerDown(e), Screen(go)); break;
             case "up": Pointer<IPointerUpHandler>(go, (h, e) => h.OnPointerUp(e), Screen(go)); break;
-            case "drag":
-                Vector2 to = Screen(go) + new Vector2(float.Parse(w[2], ci), float.Parse(w[3], ci));
-                Pointer<IDragHandler>(go, (h, e) => h.OnDrag(e), to);
+            case "drag": Pointer<IDragHandler>(go, (h, e) => h.OnDrag(e), Screen(go) + new Vector2(num[2], num[3])); break;
+            case "slide":
+                if (go.GetComponent<Slider>() == null) return "no Slider on " + w[1] + "\n";
+                Pointer<Slider>(go, (h, e) => h.value = num[2], Screen(go));
                 break;
-            case "slide": go.GetComponent<Slider>().value = float.Parse(w[2], ci); break;
-            case "wait": Engine.Run(float.Parse(w[1], ci)); return "";
+            case "wait": Engine.Run(num[1]); return "";
             case "quit": Application.Quit(); return "";
-            default: return "unknown command " + w[0] + "\n";
         }
         Engine.Frame();
         return "";
     }
 
-    /// <summary>The last active object, in hierarchy order, whose path ends with the given one.</summary>
+    /// <summary>The last active object, in hierarchy order, whose path ends with the given one; PATH#N picks the Nth (from 1).</summary>
     public static GameObject Find(string path)
     {
-        GameObject found = null;
-        foreach (GameObject go in Engine.Objects)
-        {
-            if (go.activeInHierarchy && (Path(go) == path || Path(go).EndsWith("/" + path))) found = go;
-        }
-        return found;
+        string[] parts = path.Split('#');
+        List<GameObject> found = Engine.Objects.Where(go => go.activeInHierarchy
+            && (Path(go) == parts[0] || Path(go).EndsWith("/" + parts[0]))).ToList();
+        int n = found.Count;
+        if (parts.Length > 1 && !int.TryParse(parts[1], NumberStyles.Integer, ci, out n)) return null;
+        return n >= 1 && n <= found.Count ? found[n - 1] : null;
     }
 
     private static string Path(GameObject go)
@@ -105,7 +115,12 @@ public static class Host
         {
             T[] handlers = t.GetComponents<T>();
             if (handlers.Length == 0) continue;
-            foreach (T h in handlers) send(h, e);
+            foreach (T h in handlers)
+            {
+                // As the EventSystem does, a handler's exception is logged and the game goes on.
+                try { send(h, e); }
+                catch (Exception x) { Debug.LogError(x.GetType().Name + ": " + x.Message + "\n" + x.StackTrace); }
+            }
             return;
         }
     }
@@ -182,7 +197,9 @@ public static class Host
             Platform_Move move = trap.AddComponent<Platform_Move>();
             move.dir = new Vector3(1, 0, 0);
             move.Attack = 5;
-            GameObject spikes = Solid("spikes", "Untagged", 0, new Vector2(8, -3.75f), new Vector2(1, 0.5f));
+            // Spikes set into the floor, top flush with the ground: touching them hurts, and nothing comes to rest on them
+            // above the ground (a boss's ground probe sees only the ground layer).
+            GameObject spikes = Solid("spikes", "Untagged", 0, new Vector2(8, -4.25f), new Vector2(1, 0.5f));
             spikes.AddComponent<SpriteRenderer>();
             spikes.AddComponent<PlatForm_Die>().Attack = 5;
             return;

@@ -74,6 +74,14 @@ public class FightUI : SingletonUI<FightUI>
 
     public void ClearBuffItems()
     {
+        Transform buffTf = Find("buff").transform;
+        for (int i = 0; i < buffTf.childCount; i++)
+        {
+            if (buffTf.GetChild(i).gameObject != Find("buff/item"))
+            {
+                GameObject.Destroy(buffTf.GetChild(i).gameObject);
+            }
+        }
     }
 
 }

@@ -16,7 +16,10 @@ public class WuGui_Attack3 : StateBase<WuGui>
             target.gameTimer.Register(3, () => {
                 isDash = false;
                 target.ani.Play("DashEnd");
-                Object.Destroy(dashAudio.gameObject);
+                if(dashAudio != null)
+                {
+                    Object.Destroy(dashAudio.gameObject);
+                }
                 target.gameTimer.Register(1.083f, () => { target.machine.ChangeState(WuGuiType.Idle);});
             });
         });

@@ -200,6 +200,8 @@ namespace UnityEngine
         private const float Skin = 0.0001f;
         // Boxes closer than this touch, for contact messages.
         private const float Touch = 0.01f;
+        // The longest move of a body in one go: less than the thinnest pair of boxes (0.5 + 0.5) that must stop each other.
+        private const float MaxStep = 0.5f;
 
         internal static readonly HashSet<Pair> ignored = new HashSet<Pair>();
         private static HashSet<Pair> contacts = new HashSet<Pair>();
@@ -296,6 +298,7 @@ namespace UnityEngine
             foreach (KeyValuePair<Rigidbody2D, List<Collider2D>> entry in bodies)
             {
                 Rigidbody2D body = entry.Key;
+                PushOut(body, entry.Value, solids);
                 Vector2 v = body.velocity;
                 v = new Vector2(v.x + Physics2D.gravity.x * body.gravityScale * dt, v.y + Physics2D.gravity.y * body.gravityScale * dt);
                 body.velocity = v;
@@ -306,12 +309,48 @@ namespace UnityEngine
             Contacts(colliders);
         }
 
+        // A body that a script moved into a solid (through its transform) is pushed out the shortest way.
+        private static void PushOut(Rigidbody2D body, List<Collider2D> own, List<Collider2D> solids)
+        {
+            Transform t = body.transform;
+            foreach (Collider2D c in own)
+            {
+                foreach (Collider2D s in solids)
+                {
+                    if (ignored.Contains(new Pair(c, s, false)))
+                    {
+                        continue;
+                    }
+                    c.GetBox(out float aMinX, out float aMinY, out float aMaxX, out float aMaxY);
+                    s.GetBox(out float bMinX, out float bMinY, out float bMaxX, out float bMaxY);
+                    float left = bMinX - aMaxX, right = bMaxX - aMinX, down = bMinY - aMaxY, up = bMaxY - aMinY;
+                    if (left > -Skin || right < Skin || down > -Skin || up < Skin)
+                    {
+                        continue;
+                    }
+                    float x = -left < right ? left : right;
+                    float y = -down < up ? down : up;
+                    Vector3 p = t.position;
+                    t.position = System.Math.Abs(x) < System.Math.Abs(y) ? new Vector3(p.x + x, p.y, p.z) : new Vector3(p.x, p.y + y, p.z);
+                }
+            }
+        }
+
         // Moves the body along one axis, pushing it out of any solid it ran into.
         private static void Move(Rigidbody2D body, List<Collider2D> own, List<Collider2D> solids, int axis, float delta)
         {
             if (delta == 0)
             {
                 return;
+            }
+            // A long move goes in steps of at most MaxStep, so a fast body stops at a solid instead of passing through it.
+            for (; System.Math.Abs(delta) > MaxStep; delta -= MaxStep * System.Math.Sign(delta))
+            {
+                Move(body, own, solids, axis, MaxStep * System.Math.Sign(delta));
+                if ((axis == 0 ? body.velocity.x : body.velocity.y) == 0)
+                {
+                    return;
+                }
             }
             Transform t = body.transform;
             Vector3 p = t.position;
