@@ -403,6 +403,7 @@ namespace UnityEngine
             coroutines.Clear(); invokes.Clear(); destroys.Clear(); loads.Clear();
             Time.m_time = 0; Time.m_realtime = 0; Time.m_timeScale = 1; fixedAccum = 0;
             HasQuit = false;
+            Random.Reset();
             SceneManager.activeName = "";
         }
 

@@ -310,8 +310,9 @@ namespace UnityEngine
 
     public static class Random
     {
-        // Fixed seed, so that runs repeat exactly (frames also advance by a fixed step).
-        static readonly System.Random rng = new System.Random(12345);
+        // Fixed seed, so that runs repeat exactly (frames also advance by a fixed step); Engine.Reset seeds it anew.
+        static System.Random rng = new System.Random(12345);
+        internal static void Reset() { rng = new System.Random(12345); }
 
         // max excluded; Range(n, n) is n.
         public static int Range(int minInclusive, int maxExclusive)
