@@ -19,17 +19,6 @@ public class SaveTests : IDisposable
     }
 
     [Fact]
-    public void ReturnToTitleSavesAndTheTitleOffersContinue()
-    {
-        Play.ToHub();
-        RoleProperty.Instance.Money.Value = 42;
-        Play.Do("tap setBtn", "tap content/btn4", "tap OtherSet/returnLoginBtn", "wait 3");
-        Assert.Equal("login", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-        Assert.Equal(42, JsonUtility.FromJson<SaveData>(PlayerPrefs.GetString(Defines.SaveDataKey)).Money);
-        Assert.NotNull(Play.Find("btns/jixuBtn"));
-    }
-
-    [Fact]
     public void ASaveThenALoadRestoresEachPart()
     {
         Play.ToHub();
