@@ -588,13 +588,10 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (t.Assembly != engine && !f.IsPublic) continue;
-                    if (f.Name == "<enabled>k__BackingField" || t.Assembly == engine || f.IsPublic)
-                    {
-                        object v = f.GetValue(from);
-                        if (v is Object o && map.TryGetValue(o, out Object mapped)) v = mapped;
-                        else if (v is Events.UnityEventBase) v = Activator.CreateInstance(v.GetType());
-                        f.SetValue(to, v);
-                    }
+                    object v = f.GetValue(from);
+                    if (v is Object o && map.TryGetValue(o, out Object mapped)) v = mapped;
+                    else if (v is Events.UnityEventBase) v = Activator.CreateInstance(v.GetType());
+                    f.SetValue(to, v);
                 }
             }
         }
