@@ -79,16 +79,16 @@ namespace UnityEngine.EventSystems
     {
         public static EventSystem current { get; set; }
 
-        // Set by the host while it holds a pointer down on a UI object.
-        public static bool pointerOverUI;
-
+        // Whether a raycast-target graphic lies under the mouse position.
         public bool IsPointerOverGameObject()
         {
-            return pointerOverUI;
+            List<RaycastResult> hits = new List<RaycastResult>();
+            RaycastAll(new PointerEventData(this) { position = Input.mousePosition }, hits);
+            return hits.Count > 0;
         }
 
-        // Fills raycastResults with the active raycast-target graphics under eventData.position, topmost first:
-        // higher canvas sortingOrder first, then the later drawn (later in hierarchy order) first.
+        // Fills raycastResults with the active raycast-target graphics under eventData.position, topmost (the
+        // later drawn, later in hierarchy order) first.
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
@@ -98,21 +98,11 @@ namespace UnityEngine.EventSystems
                 if (go.transform.parent == null)
                     AddInDrawOrder(go.transform, drawOrder);
             }
-            List<(GameObject go, int sortingOrder, int index)> hits = new List<(GameObject, int, int)>();
-            for (int i = 0; i < drawOrder.Count; i++)
+            for (int i = drawOrder.Count - 1; i >= 0; i--)
             {
-                Transform t = drawOrder[i];
-                Graphic graphic = t.GetComponent<Graphic>();
-                if (graphic == null || !graphic.enabled || !graphic.raycastTarget)
-                    continue;
-                if (!Contains(t, eventData.position))
-                    continue;
-                hits.Add((t.gameObject, SortingOrderOf(t), i));
-            }
-            hits.Sort((a, b) => a.sortingOrder != b.sortingOrder ? b.sortingOrder.CompareTo(a.sortingOrder) : b.index.CompareTo(a.index));
-            foreach (var hit in hits)
-            {
-                raycastResults.Add(new RaycastResult { gameObject = hit.go });
+                Graphic graphic = drawOrder[i].GetComponent<Graphic>();
+                if (graphic != null && graphic.enabled && graphic.raycastTarget && Contains(drawOrder[i], eventData.position))
+                    raycastResults.Add(new RaycastResult { gameObject = drawOrder[i].gameObject });
             }
         }
 
@@ -126,22 +116,6 @@ namespace UnityEngine.EventSystems
             {
                 AddInDrawOrder(t.GetChild(i), list);
             }
-        }
-
-        // The nearest enclosing Canvas that overrides sorting decides; otherwise the outermost Canvas.
-        private static int SortingOrderOf(Transform t)
-        {
-            int order = 0;
-            for (Transform p = t; p != null; p = p.parent)
-            {
-                Canvas canvas = p.GetComponent<Canvas>();
-                if (canvas == null)
-                    continue;
-                order = canvas.sortingOrder;
-                if (canvas.overrideSorting)
-                    break;
-            }
-            return order;
         }
 
         // Canvas space is centred on the screen; an object covers the points within 50 px of its position.

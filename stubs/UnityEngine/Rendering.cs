@@ -20,7 +20,6 @@ namespace UnityEngine
     // An orthographic camera looking along +z, without rotation.
     public class Camera : Behaviour
     {
-        public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 5;
 
         public float aspect
@@ -115,21 +114,9 @@ namespace UnityEngine
             floats[name] = value;
         }
 
-        public float GetFloat(string name)
-        {
-            floats.TryGetValue(name, out float value);
-            return value;
-        }
-
         public void SetVector(string name, Vector4 value)
         {
             vectors[name] = value;
-        }
-
-        public Vector4 GetVector(string name)
-        {
-            vectors.TryGetValue(name, out Vector4 value);
-            return value;
         }
     }
 
@@ -176,7 +163,6 @@ namespace UnityEngine
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = new Color(1, 1, 1, 1);
-        public bool flipX { get; set; }
     }
 
     public struct AnimatorStateInfo
