@@ -162,7 +162,8 @@ public static class Host
     {
         bool level = scene.name != "login" && scene.name != "loading" && scene.name != "wait";
         GameObject cam = new GameObject("Main Camera") { tag = "MainCamera" };
-        cam.transform.position = new Vector3(0, 0, -10);
+        // A level's camera sits low enough that mid-screen, where the bosses' thunder strikes, lies over a standing player.
+        cam.transform.position = new Vector3(0, level ? -1 : 0, -10);
         cam.AddComponent<Camera>();
         if (scene.name == "loading")
         {
@@ -192,14 +193,17 @@ public static class Host
         Solid("wallRight", "wall", 12, new Vector2(wall + 1, 0), new Vector2(2, 30));
         if (level)
         {
+            // NiutTou's level alone holds the trap, which NiuTouRen's death moves, and the spikes.
+            if (scene.name != "level7") return;
             GameObject trap = Solid("trap", "trap", 16, new Vector2(-6, 0), new Vector2(3, 0.5f));
             trap.AddComponent<SpriteRenderer>();
             Platform_Move move = trap.AddComponent<Platform_Move>();
             move.dir = new Vector3(1, 0, 0);
             move.Attack = 5;
             // Spikes set into the floor, top flush with the ground: touching them hurts, and nothing comes to rest on them
-            // above the ground (a boss's ground probe sees only the ground layer).
-            GameObject spikes = Solid("spikes", "Untagged", 0, new Vector2(8, -4.25f), new Vector2(1, 0.5f));
+            // above the ground (a boss's ground probe sees only the ground layer). They sit further from the wall than the
+            // player is wide, so a hit that knocks him off their centre leaves him room to walk off.
+            GameObject spikes = Solid("spikes", "Untagged", 0, new Vector2(6.5f, -4.25f), new Vector2(1, 0.5f));
             spikes.AddComponent<SpriteRenderer>();
             spikes.AddComponent<PlatForm_Die>().Attack = 5;
             return;

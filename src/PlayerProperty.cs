@@ -112,6 +112,7 @@ public class PlayerProperty
     public void Init()
     {
         skillDic.Clear();
+        buffDic.Clear();
         // Always loads config row "10001". A missing column throws KeyNotFoundException, and a
         // non-numeric value makes float.Parse throw.
         data = SingleBase<GameConfig>.Instance.getPlayerById("10001");
@@ -144,9 +145,10 @@ public class PlayerProperty
     public void InitReset()
     {
         //设置装备属性
+        Hp.Value = float.Parse(data["Hp"]);
+        MaxHp.Value = float.Parse(data["Hp"]);
         Power.Value= float.Parse(data["Power"]);
-        // These reads use data loaded by Init, so Init must run first. Hp and MaxHp are left as
-        // they are.
+        // These reads use data loaded by Init, so Init must run first.
         MaxPower.Value = float.Parse(data["Power"]);
         Attack.Value = float.Parse(data["Attack"]);
         MoveSpeed.Value = float.Parse(data["MoveSpeed"]);

@@ -156,7 +156,7 @@ public class BossTests
     }
 
     [Fact]
-    public void WuYaoWangFadesOutAndInCastsThunderAndFireAndDiesIntoTheChest()
+    public void WuYaoWangFadesOutAndInCastsThunderThatHurtsAStandingPlayerAndFireAndDiesIntoTheChest()
     {
         WuYaoWang boss = Enter<WuYaoWang>(11);
         WaitFor(() => boss.machine.Current is WuYaoWang_MoveBack, 5);
@@ -166,7 +166,12 @@ public class BossTests
         Play.Do("wait 0.5");
         Assert.Equal(1, boss.sp.color.a);
         WaitFor(() => Play.Find("thunder(Clone)") != null, 15);
-        Assert.NotNull(Play.Find("thunder(Clone)").GetComponent<Thunder>());
+        Thunder thunder = Play.Find("thunder(Clone)").GetComponent<Thunder>();
+        // The player stands on the ground under the strike.
+        PlayerProperty.Instance.Hp.Value = 100;
+        Player().position = new Vector3(thunder.transform.position.x, -3.2f, 0);
+        Play.Do("wait 0.4");
+        Assert.True(PlayerProperty.Instance.Hp.Value < 100);
         WaitFor(() => Play.Find("sunBullet(Clone)") != null, 8);
         Assert.True(PlayerProperty.Instance.Hp.Value < 100);
         Strike(boss);

@@ -102,12 +102,15 @@ public class HubTests
 
         // Reset gives back one point per boss that gave Potential.
         RoleProperty.Instance.AddReWard("20007", "Potential");
+        PlayerProperty.Instance.Hp.Value = 50;
         Show(UIType.PlayerProUI);
         Play.Do("tap bg/resetBtn");
         Assert.StartsWith("确定重置吗?", Text("MessageUI(Clone)/bg/Text"));
         Play.Do("tap bg/okBtn");
         Assert.Null(MessageUI.Instance);
         Assert.Equal(10, PlayerProperty.Instance.MaxPower.Value);
+        Assert.Equal(100, PlayerProperty.Instance.MaxHp.Value);
+        Assert.Equal(100, PlayerProperty.Instance.Hp.Value);
         Assert.Equal(1, PlayerProperty.Instance.Potential.Value);
     }
 
@@ -235,11 +238,14 @@ public class HubTests
     }
 
     [Fact]
-    public void SettingsOtherTabSavesAndReturnsToTheTitleWhereItIsHiddenAndQuitQuits()
+    public void SettingsOtherTabSavesAndReturnsToTheTitleWhereItIsHiddenANewGameHasNoBuffAndQuitQuits()
     {
         Play.ToHub();
         PlayerProperty.Instance.Potential.Value = 2;
-        Play.Do("tap setBtn", "tap content/btn4", "tap returnLoginBtn", "wait 3");
+        RoleProperty.Instance.shopDic = new Dictionary<string, bool> { { "40003", false }, { "40004", false } };
+        RoleProperty.Instance.Money.Value = 100;
+        Show(UIType.ShopUI);
+        Play.Do("tap item(Clone)/buyBtn#1", "tap close", "tap setBtn", "tap content/btn4", "tap returnLoginBtn", "wait 3");
         Assert.Equal("login", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.Contains("\"Potential\":2", PlayerPrefs.GetString(Defines.SaveDataKey));
         Play.Do("tap btns/setBtn");
@@ -248,7 +254,9 @@ public class HubTests
         Play.Do("tap content/close");
         Assert.Null(SetUI.Instance);
 
-        Play.ToHub();
+        Play.Do("tap btns/startBtn", "tap bg/okBtn", "wait 3");
+        Assert.Empty(PlayerProperty.Instance.buffDic);
+        Assert.Equal(1, Play.Find("FightUI(Clone)/buff").transform.childCount);
         Play.Do("tap setBtn", "tap content/btn4", "tap quitBtn");
         Assert.True(Engine.HasQuit);
     }
