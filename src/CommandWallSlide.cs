@@ -13,7 +13,7 @@ public class CommandWallSlide : CommandBase {
         p.ctl.transform.localScale = scale;
         //固定速度
         p.motion.y = Physics.gravity.y * 
-        Defines.GravityScale * Time.deltaTime*5;
+        Defines.GravityScale * Time.fixedDeltaTime*5;
         if (!p.IsWall()) {
             p.ChangeCommand(CommandType.Fall);
         } else if (p.IsGround()) {

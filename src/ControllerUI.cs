@@ -194,8 +194,8 @@ public class ControllerUI : SingletonUI<ControllerUI>
                 fillTf.anchoredPosition = pos;
             }
 
-            H = Mathf.Sign(pos.normalized.x);
-            V = Mathf.Sign(pos.normalized.y);
+            H = System.Math.Sign(pos.normalized.x);
+            V = System.Math.Sign(pos.normalized.y);
 
             if (H != 0)
             {

@@ -323,7 +323,7 @@ public class EnemyBase : BaseActor,ICharacter
     {
         Time.timeScale = 0.2f;
 
-        gameTimer.Register(time,()=> {
+        gameTimer.Register(time * Time.timeScale,()=> {
             Time.timeScale = 1;
         });
     }

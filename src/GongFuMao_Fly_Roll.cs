@@ -17,7 +17,7 @@ public class GongFuMao_Fly_Roll : StateBase<GongFuMao>
         target.gameTimer.Register(0.5f, () => 
         {
             moveDir = target.GetPlayerDir();
-            moveDir.x = Mathf.Sign(target.transform.position.x);
+            moveDir.x = Mathf.Sign(moveDir.x);
             moveDir.y = 1;
             target.LootAtPlayer();
             target.ani.Play("attack_fly_roll");

@@ -67,7 +67,7 @@ public class ShiTouRen_Attack2 : StateBase<ShiTouRen>
                 target.gameTimer.Register(0.2f, () => { isMove = true;});
                 target.PlaySound("Sounds/slimeball");
                 Vector3 dir = target.GetPlayerDir();
-                for(int i = 0; i < 11; i++)
+                for(int i = 0; i < 8; i++)
                 {
                     target.CreateBullet(dir, target.transform.position);
                     dir = Quaternion.Euler(0, 0, 45) * dir;

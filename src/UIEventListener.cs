@@ -71,7 +71,6 @@ public class UIEventListener : MonoBehaviour, IEventSystemHandler, IPointerEnter
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        // onEndDrag handlers receive null for the event data, not eventData.
-        if (onEndDrag != null) onEndDrag(gameObject, null);
+        if (onEndDrag != null) onEndDrag(gameObject, eventData);
     }
 }

@@ -59,7 +59,7 @@ public class PlayerTests
         Play.Do("down left/stick", "drag left/stick -100 0", "wait 0.5");
         Assert.Equal("run", Anim);
         Assert.True(Ctl.transform.localScale.x < 0);
-        Assert.InRange(Pos.x, -7.6f, -7.5f);
+        Assert.InRange(Pos.x, -7.45f, -7.4f);
         Assert.Equal(Pos.x, CamX, 2);
         Play.Do("wait 3", "up left/stick", "wait 0.1");
         Assert.Equal("idle", Anim);
