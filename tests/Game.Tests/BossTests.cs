@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The boss fights of levels 7 to 12 (issue 8), entered as the level select does.</summary>
+/// <summary>The boss fights of levels 7 to 12, entered as the level select does.</summary>
 public class BossTests
 {
     /// <summary>Unlocks and loads level row i, as its level-select card does, and returns the boss EnemyManager made.</summary>

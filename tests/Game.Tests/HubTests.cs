@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The hub's NPCs and their screens (issue 6).</summary>
+/// <summary>The hub's NPCs and their screens.</summary>
 public class HubTests
 {
     private static PlayerController Ctl { get { return GameFacade.Instance.PlayerManager.pCtl; } }

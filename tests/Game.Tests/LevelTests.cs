@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using Scenes = UnityEngine.SceneManagement.SceneManager;
 
-/// <summary>Level select, entering a level, the first six boss fights, winning and losing (issue 7).</summary>
+/// <summary>Level select, entering a level, the first six boss fights, winning and losing.</summary>
 public class LevelTests
 {
     private static Transform Player { get { return GameFacade.Instance.PlayerManager.pCtl.transform; } }

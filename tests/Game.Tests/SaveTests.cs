@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Saving and continuing (issue 9).</summary>
+/// <summary>Saving and continuing.</summary>
 public class SaveTests : IDisposable
 {
     // The on-screen control layout in Defines (ten *Pos / *Scale statics), kept to be put back after each test.

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The start (issue 4): title, new game, loading screen, credits, quit and tips.</summary>
+/// <summary>The start: title, new game, loading screen, credits, quit and tips.</summary>
 public class StartTests
 {
     private static string Scene()
