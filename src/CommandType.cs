@@ -33,7 +33,7 @@ public enum DanDingType
     Jump,
     Fall
 }
-public delegate void EventCallbeck(object obj);
+public delegate void EventCallback(object obj);
 public enum GeDouWangType
 {
     Idle,

@@ -20,7 +20,7 @@ public class DanDing_Run : StateBase<DanDing>
         if(lookTime<=0)
         {
             lookTime = 0.5f;
-            target.LootAtPlayer();
+            target.LookAtPlayer();
         }
         target.Move(5);
         if(target.GetDistancePlayer_X()<=1)

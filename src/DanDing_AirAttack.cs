@@ -11,7 +11,7 @@ public class DanDing_AirAttack : StateBase<DanDing>
     public override void Enter(DanDing target)
     {
         base.Enter(target);
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.PlaySound("Sounds/foom", false);
         target.ani.Play("airattack1");
         target.AddForce(target.GetPlayerDir(), 10, 0.3f);
@@ -21,13 +21,13 @@ public class DanDing_AirAttack : StateBase<DanDing>
         });
         target.gameTimer.Register(0.6f, delegate
         {
-            target.LootAtPlayer();
+            target.LookAtPlayer();
             target.ani.Play("airattack2");
             target.PlaySound("Sounds/foom", false);
             target.CreateSwordBullet();
             target.gameTimer.Register(0.6f, delegate
             {
-                target.LootAtPlayer();
+                target.LookAtPlayer();
                 target.AddForce(target.GetPlayerDir(), 10, 0.3f);
                 target.ani.Play("airattack3");
                 target.PlaySound("Sounds/foom", false);

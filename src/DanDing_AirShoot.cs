@@ -6,7 +6,7 @@ public class DanDing_AirShoot : StateBase<DanDing>
     {
         base.Enter(target);
 
-        target.LootAtPlayer();
+        target.LookAtPlayer();
 
         Vector3 dir = target.GetPlayerDir();
         dir.y = 1;

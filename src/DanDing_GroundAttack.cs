@@ -8,7 +8,7 @@ public class DanDing_GroundAttack : StateBase<DanDing>
 
         //看一下玩家位置
 
-        target.LootAtPlayer();
+        target.LookAtPlayer();
 
         target.ani.Play("attack1");
         target.PlaySound("Sounds/foom");
@@ -17,7 +17,7 @@ public class DanDing_GroundAttack : StateBase<DanDing>
         });
         target.gameTimer.Register(0.7f, () => {
             //看一下玩家位置
-            target.LootAtPlayer();
+            target.LookAtPlayer();
 
             //第二连击
             target.ani.Play("attack2");
@@ -33,7 +33,7 @@ public class DanDing_GroundAttack : StateBase<DanDing>
             });
             target.gameTimer.Register(1,()=> {
                 //看一下玩家位置
-                target.LootAtPlayer();
+                target.LookAtPlayer();
 
                 //第三连击
                 target.ani.Play("attack3");

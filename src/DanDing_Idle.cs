@@ -4,7 +4,7 @@ public class DanDing_Idle : StateBase<DanDing>
     {
         base.Enter(target);
 
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("idle");
 
         target.gameTimer.Register(0.5f, () => {

@@ -31,7 +31,7 @@ public static class Defines
     public static int PlatformMask = (1 << 16);
     public static int WallMask = (1 << 12);
     public static int PropMask = (1 << 17);
-    public static string[] randownMsg = new string[]
+    public static string[] randomMsg = new string[]
     {
         "攻击会损耗体力值!",
         "注意看清boss招数再进行攻击.",

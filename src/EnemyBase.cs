@@ -179,7 +179,7 @@ public class EnemyBase : BaseActor,ICharacter
     /// <summary>
     /// 瞄准玩家
     /// </summary>
-    public void LootAtPlayer()
+    public void LookAtPlayer()
     {
         if(Singleton<GameFacade>.Instance.PlayerManager.pCtl!=null)
         {

@@ -3,8 +3,8 @@ using System.Collections;
 
 public class EventListenerData
 {
-    public EventCallbeck callback;
-    public UnityEngine.Object listentObj;
+    public EventCallback callback;
+    public UnityEngine.Object listenObj;
 }
 
 public class EventData
@@ -15,7 +15,7 @@ public class EventData
 
 public class EventManager
 {
-    private List<EventData> PostEvetnList;
+    private List<EventData> PostEventList;
     private Hashtable ListenerList;
 
     private static EventManager _instance;
@@ -37,23 +37,23 @@ public class EventManager
 
     private EventManager()
     {
-        PostEvetnList = new List<EventData>();
+        PostEventList = new List<EventData>();
         ListenerList = new Hashtable();
     }
 
     #region 逻辑数据 组件之间数据传输
-    public void AddEventListener(string eventName, EventCallbeck callback)
+    public void AddEventListener(string eventName, EventCallback callback)
     {
         if (ListenerList.ContainsKey(eventName))
         {
             EventListenerData data = ListenerList[eventName] as EventListenerData;
-            data.listentObj = null;
+            data.listenObj = null;
             data.callback += callback;
         }
         else
         {
             EventListenerData data = new EventListenerData();
-            data.listentObj = null;
+            data.listenObj = null;
             data.callback = callback;
             ListenerList.Add(eventName, data);
         }
@@ -62,7 +62,7 @@ public class EventManager
     #endregion
 
     #region 移除逻辑监听
-    public void RemoveEventListener(string eventName, EventCallbeck callback)
+    public void RemoveEventListener(string eventName, EventCallback callback)
     {
         if (ListenerList.ContainsKey(eventName))
         {
@@ -78,7 +78,7 @@ public class EventManager
 
 
     #region 添加监听
-    public void AddEvent(string eventName, UnityEngine.Object obj, EventCallbeck callback)
+    public void AddEvent(string eventName, UnityEngine.Object obj, EventCallback callback)
     {
         if (objListenerList.ContainsKey(obj))
         {
@@ -108,7 +108,7 @@ public class EventManager
     #endregion
 
     #region 移除obj监听
-    public void RemoveEvent(UnityEngine.Object obj, string eventName, EventCallbeck callback)
+    public void RemoveEvent(UnityEngine.Object obj, string eventName, EventCallback callback)
     {
         if (objListenerList.ContainsKey(obj))
         {
@@ -127,7 +127,7 @@ public class EventManager
         }
     }
 
-    public void RemoveEvent(string eventName, UnityEngine.Object obj, EventCallbeck callback)
+    public void RemoveEvent(string eventName, UnityEngine.Object obj, EventCallback callback)
     {
         if (objListenerList.ContainsKey(obj))
         {
@@ -166,14 +166,14 @@ public class EventManager
 
     public void PostEvent(string eventName, System.Object data = null)
     {
-        EventData dataVlue = new EventData();
-        dataVlue.Data = data;
-        dataVlue.Name = eventName;
+        EventData dataValue = new EventData();
+        dataValue.Data = data;
+        dataValue.Name = eventName;
 
-        if (ListenerList.ContainsKey(dataVlue.Name))
+        if (ListenerList.ContainsKey(dataValue.Name))
         {
-            EventListenerData callbackAct = (EventListenerData)ListenerList[dataVlue.Name];
-            callbackAct.callback(dataVlue.Data);
+            EventListenerData callbackAct = (EventListenerData)ListenerList[dataValue.Name];
+            callbackAct.callback(dataValue.Data);
         }
     }
 

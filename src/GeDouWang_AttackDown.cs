@@ -8,7 +8,7 @@ public class GeDouWang_AttackDown : StateBase<GeDouWang>
         base.Enter(target);
 
         target.gameTimer.Register(0.3f, () => {
-            target.LootAtPlayer();
+            target.LookAtPlayer();
             target.ani.Play("attack_down",0,0);
 
             target.gameTimer.Register(0.35f, () => {

@@ -11,7 +11,7 @@ public class GeDouWang_Bullet_Attack_1 : StateBase<GeDouWang>
 
         isCheckAttack = false;
 
-        target.LootAtPlayer();
+        target.LookAtPlayer();
 
         if (target.GetDistancePlayer_X() < 2)
         {
@@ -50,7 +50,7 @@ public class GeDouWang_Bullet_Attack_1 : StateBase<GeDouWang>
         target.gameTimer.Register(1.3f, () => {
             if (Random.Range(0, 2) == 0)
             {
-                target.LootAtPlayer();
+                target.LookAtPlayer();
                 target.ani.Play("fly");
                 target.gameTimer.Register(0.5f, () => {
                     target.ani.Play("attack_fly_1");

@@ -6,7 +6,7 @@ public class GeDouWang_Bullet_Attack_2 : StateBase<GeDouWang>
     {
         base.Enter(target);
 
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("miss");
         target.AddForce(-10, 0.4f);
 

@@ -7,7 +7,7 @@ public class GeDouWang_Bullet_Attack_3 : StateBase<GeDouWang>
     {
         base.Enter(target);
 
-        target.LootAtPlayer();
+        target.LookAtPlayer();
 
         target.ani.Play("attack_bullet_3",0,0);
 

@@ -21,7 +21,7 @@ public class GeDouWang_Bullet_Attack_4 : StateBase<GeDouWang>
             tarPos.x = Random.Range(-7f, 7f);
             target.transform.position = tarPos;
             
-            target.LootAtPlayer();
+            target.LookAtPlayer();
             target.sp.DOFade(1, 0.25f).onComplete = () => {
                 target.ani.Play("attack_bullet_4",0,0);
                 target.gameTimer.Register(0.3f,()=> {

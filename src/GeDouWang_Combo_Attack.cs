@@ -4,7 +4,7 @@ public class GeDouWang_Combo_Attack : StateBase<GeDouWang>
     public override void Enter(GeDouWang target)
     {
         isCheckAttack = false;
-        target.LootAtPlayer();
+        target.LookAtPlayer();
 
         if(target.GetDistancePlayer_X()<=1.5f)
         {
@@ -23,20 +23,20 @@ public class GeDouWang_Combo_Attack : StateBase<GeDouWang>
     private void Attack(GeDouWang target)
     {
         target.ani.Play("attack_1");
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.AddForce(2, 0.2f);
         target.PlaySound("Sounds/foom");
         target.AttackCheck(target,target.attack3Tf.position,new UnityEngine.Vector2(0.7f,0.7f),Defines.PlayerMask);
         target.gameTimer.Register(0.4f, () => {
             target.ani.Play("attack_2");
-            target.LootAtPlayer();
+            target.LookAtPlayer();
             target.AddForce(2, 0.2f);
             target.PlaySound("Sounds/foom");
             target.AttackCheck(target, target.attack3Tf.position, new UnityEngine.Vector2(0.7f, 0.7f), Defines.PlayerMask);
 
             target.gameTimer.Register(0.4f, () => {
                 target.ani.Play("attack_3");
-                target.LootAtPlayer();
+                target.LookAtPlayer();
                 target.AddForce(35, 0.2f);
                 target.PlaySound("Sounds/foom");
                 isCheckAttack = true;

@@ -14,7 +14,7 @@ public class GeDouWang_Fly : StateBase<GeDouWang>
             var ranNum = Random.Range(5, 10); 
             target.transform.DOMove(v3, 1.2f).onComplete = () => 
             {
-                target.LootAtPlayer();
+                target.LookAtPlayer();
                 if (target.GetDistancePlayer_X() <= 2)
                 {
                     if (Random.Range(0, 2) == 0)

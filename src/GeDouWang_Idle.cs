@@ -5,7 +5,7 @@ public class GeDouWang_Idle : StateBase<GeDouWang>
     public override void Enter(GeDouWang target)
     {
         target.body.velocity = Vector2.zero;
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         if (target.IsGround())
         {
             target.ani.Play("idle");

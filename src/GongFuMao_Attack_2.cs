@@ -13,7 +13,7 @@ public class GongFuMao_Attack_2 : StateBase<GongFuMao>
     {
         base.Enter(target);
         isMove = true;
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("attack_h"); 
         target.PlaySound("Sounds/foom", false);
         target.gameTimer.Register(0.38f, () => 

@@ -6,7 +6,7 @@ public class GongFuMao_FireBall : StateBase<GongFuMao>
     public override void Enter(GongFuMao target)
     {
         base.Enter(target);
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("attack_fire", 0, 0.0f);
         attackCount++; 
         target.gameTimer.Register(0.3f, () =>

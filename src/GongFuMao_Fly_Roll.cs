@@ -19,7 +19,7 @@ public class GongFuMao_Fly_Roll : StateBase<GongFuMao>
             moveDir = target.GetPlayerDir();
             moveDir.x = Mathf.Sign(moveDir.x);
             moveDir.y = 1;
-            target.LootAtPlayer();
+            target.LookAtPlayer();
             target.ani.Play("attack_fly_roll");
             isMove = true;
         });

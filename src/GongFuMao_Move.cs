@@ -15,7 +15,7 @@ public class GongFuMao_Move : StateBase<GongFuMao>
     public override void Execute(GongFuMao target)
     {
         base.Execute(target);
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.Move();
         timer -= Time.deltaTime;
         if (target.GetDistancePlayer_X() <= 0.8f)

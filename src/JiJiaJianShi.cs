@@ -35,7 +35,7 @@ public class JiJiaJianShi : EnemyBase
     {
         base.Start();
         machine.SetCurrentState(JiJiaJianShiType.Idle);
-        LootAtPlayer();
+        LookAtPlayer();
     }
 
 
@@ -82,7 +82,7 @@ public class JiJiaJianShi : EnemyBase
                 machine.ChangeState(JiJiaJianShiType.Charge_Attack);
                 break;
             case 1:
-                LootAtPlayer();
+                LookAtPlayer();
                if (GetDistancePlayer_X() <= 2)
                 {
                     machine.ChangeState(JiJiaJianShiType.Roll_Back);

@@ -5,7 +5,7 @@ public class JiQiFuWang_Attack1 : StateBase<JiQiFuWang>
     public override void Enter(JiQiFuWang target)
     {
         base.Enter(target);
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         if (target.GetDistancePlayer_X() >= 3f && Random.Range(0, 10) < 6)
         {
             target.machine.ChangeState(JiQiFuWangType.Attack4);

@@ -6,7 +6,7 @@ public class JiQiFuWang_Attack2 : StateBase<JiQiFuWang>
     {
         base.Enter(target);
 
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("attack2", 0, 0);
         target.AddForce(10.5f,0.1f);
         if (target.CurHp <= target.MaxHp * 0.7f)

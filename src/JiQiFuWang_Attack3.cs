@@ -12,7 +12,7 @@ public class JiQiFuWang_Attack3 : StateBase<JiQiFuWang>
     {
         base.Enter(target);
 
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         isCheckAttack = false;
         target.ani.Play("attack3", 0, 0);
 

@@ -7,7 +7,7 @@ public class JiQiFuWang_Attack4 : StateBase<JiQiFuWang>
     {
         base.Enter(target);
 
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("attack4", 0, 0);
         Vector3 nextDir = Singleton<GameFacade>.Instance.PlayerManager.pCtl.transform.position;
         nextDir.y = target.transform.position.y;

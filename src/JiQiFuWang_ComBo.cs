@@ -9,7 +9,7 @@ public class JiQiFuWang_ComBo : StateBase<JiQiFuWang>
     {
         base.Enter(target);
 
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("combo", 0, 0);
         target.AddForce(10f, 0.08f);
         target.gameTimer.Register(0.312f, () =>

@@ -5,7 +5,7 @@ public class JiQiFuWang_Idle : StateBase<JiQiFuWang>
     public override void Enter(JiQiFuWang target)
     {
         base.Enter(target);
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("idle");
 
         target.gameTimer.Register(1.2f, () =>

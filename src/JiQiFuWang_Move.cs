@@ -3,7 +3,7 @@ using UnityEngine;
 public class JiQiFuWang_Move : StateBase<JiQiFuWang>
 {
     private float moveSpeed = 1f;
-    private bool isMoveForword = true;  //向前移动还是向后移动
+    private bool isMoveForward = true;  //向前移动还是向后移动
     private float dis;
 
     public override void Enter(JiQiFuWang target)
@@ -15,12 +15,12 @@ public class JiQiFuWang_Move : StateBase<JiQiFuWang>
     {
         dis = target.GetDistancePlayer_X();
         //如果向前移动且距离小于1,攻击
-        if (dis < 1 && isMoveForword)
+        if (dis < 1 && isMoveForward)
         {
             target.gameTimer.Break();
             target.machine.ChangeState(JiQiFuWangType.Attack1);
         }
-        if (isMoveForword)
+        if (isMoveForward)
         {
             target.Move(moveSpeed);
         }
@@ -35,7 +35,7 @@ public class JiQiFuWang_Move : StateBase<JiQiFuWang>
         if (target.GetDistancePlayer_X() <= 1.5f)
         {
             //和玩家距离过近
-            isMoveForword = false;
+            isMoveForward = false;
             target.gameTimer.Register(Random.Range(0.5f,1f), () =>
             {
                 target.machine.ChangeState(JiQiFuWangType.Throw);
@@ -43,7 +43,7 @@ public class JiQiFuWang_Move : StateBase<JiQiFuWang>
         }
         else
         {
-            isMoveForword = true;
+            isMoveForward = true;
             target.gameTimer.Register(Random.Range(0.8f,1.2f), () =>
             {
 
@@ -53,7 +53,7 @@ public class JiQiFuWang_Move : StateBase<JiQiFuWang>
         if (target.CurHp >= target.MaxHp * 0.5f)
         {
             moveSpeed = 2f;
-            if (isMoveForword)
+            if (isMoveForward)
             {
                 target.ani.Play("move_f");
             }
@@ -65,7 +65,7 @@ public class JiQiFuWang_Move : StateBase<JiQiFuWang>
         else
         {
             moveSpeed = 5f;
-            if (isMoveForword)
+            if (isMoveForward)
             {
                 target.ani.Play("run_f");
             }

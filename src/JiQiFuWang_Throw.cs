@@ -5,7 +5,7 @@ public class JiQiFuWang_Throw : StateBase<JiQiFuWang>
     public override void Enter(JiQiFuWang target)
     {
         base.Enter(target);
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("throw", 0, 0);
         target.gameTimer.Register(0.2f, () =>
         {

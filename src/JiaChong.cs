@@ -68,7 +68,7 @@ public class JiaChong : EnemyBase
         }
     }
 
-    public void CraeteShiTou()
+    public void CreateShiTou()
     {
         int num = 10;
         Vector2 viewPort = Camera.main.WorldToViewportPoint(transform.position);

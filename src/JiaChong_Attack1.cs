@@ -18,7 +18,7 @@ public class JiaChong_Attack1 : StateBase<JiaChong>
             {
                 target.CheckAttack(new Vector2(3f, 2f));
                 target.PlaySound("Sounds/foom");
-                target.CraeteShiTou();
+                target.CreateShiTou();
                 //砸出大石块
             });
             target.gameTimer.Register(1.1f, () =>

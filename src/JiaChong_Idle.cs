@@ -4,7 +4,7 @@ public class JiaChong_Idle : StateBase<JiaChong>
 {
     public override void Enter(JiaChong target)
     {
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("idle");
         target.gameTimer.Register(1.25f, () =>
         {

@@ -5,7 +5,7 @@ public class JiaChong_MoveBack : StateBase<JiaChong>
     Vector2 endScreenPos;
     public override void Enter(JiaChong target)
     {
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         endScreenPos = Camera.main.WorldToViewportPoint(target.transform.position);
         if (target.IsRight())
         {

@@ -4,7 +4,7 @@ public class JijiaJianShi_Charge_Attack : StateBase<JiJiaJianShi>
 {
     public override void Enter(JiJiaJianShi target)
     {
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("charge_attatck");
         target.gameTimer.Register(0.758f, () => 
         {

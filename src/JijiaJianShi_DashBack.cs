@@ -4,7 +4,7 @@ public class JijiaJianShi_DashBack : StateBase<JiJiaJianShi>
 {
     public override void Enter(JiJiaJianShi target)
     {
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("dash_back"); 
         target.PlaySound("Sounds/foom", false);
         target.gameTimer.Register(0.4f, () => 

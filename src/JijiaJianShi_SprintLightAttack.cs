@@ -7,7 +7,7 @@ public class JijiaJianShi_SprintLightAttack : StateBase<JiJiaJianShi>
     {
         target.gameTimer.Register(0.25f, () =>
         {
-            target.LootAtPlayer();
+            target.LookAtPlayer();
             target.ani.Play("sprint_light_attack");
             target.gameTimer.Register(0.1f, () =>
             {

@@ -4,7 +4,7 @@ public class JijiaJianShi_StrongAttack1 : StateBase<JiJiaJianShi>
 {
     public override void Enter(JiJiaJianShi target)
     {
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("strong_attack1");
         target.gameTimer.Register(0.24f, () => 
         {

@@ -4,7 +4,7 @@ public class JijiaJianShi_StrongAttack4 : StateBase<JiJiaJianShi>
 {
     public override void Enter(JiJiaJianShi target)
     {
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("strong_attack4");
         target.gameTimer.Register(0.27f, () =>
         {

@@ -51,7 +51,7 @@ public class LoadingUI : MonoBehaviour
 
     IEnumerator UpdateRanTxt()
     {
-        msgTxt.text = Defines.randownMsg[UnityEngine.Random.Range(0, Defines.randownMsg.Length)];
+        msgTxt.text = Defines.randomMsg[UnityEngine.Random.Range(0, Defines.randomMsg.Length)];
         yield return new WaitForSeconds(1);
         yield return StartCoroutine(UpdateRanTxt());
     }

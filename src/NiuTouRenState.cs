@@ -125,7 +125,7 @@ public class NiuTouRen_Drop : StateBase<NiuTouRen>
         Vector3 pos = target.transform.position;
         pos.x = target.GetPlayerPos().x;
         target.transform.position = pos;
-        target.LootAtPlayer();
+        target.LookAtPlayer();
     }
 
     public override void Execute(NiuTouRen target)
@@ -189,7 +189,7 @@ public class NiuTouRen_Move : StateBase<NiuTouRen>
     public override void Execute(NiuTouRen target)
     {
         base.Execute(target);
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.Move(MoveSpeed);
 
         if (Physics2D.OverlapBox(target.attackTf.position, Vector2.one * 2, 0, Defines.GroundMask))
@@ -253,7 +253,7 @@ public class NiuTouRen_SuperAttack : StateBase<NiuTouRen>
                 target.PlayAttack3();
                 target.gameTimer.Register(1.2f, () =>
                 {
-                    target.LootAtPlayer();
+                    target.LookAtPlayer();
                     target.machine.ChangeState(NiuTouRenType.Attack1);
                 });
             });

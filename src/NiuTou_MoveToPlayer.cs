@@ -10,7 +10,7 @@ public class NiuTou_MoveToPlayer : StateBase<NiutTou>
 
     public override void Execute(NiutTou target)
     {
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.Move();
         if (target.GetDistancePlayer_X() <= 1.5f)
         {

@@ -68,7 +68,7 @@ public class Npc:EnemyBase
 
     protected virtual void showUICallBack(object args)
     {
-        LootAtPlayer();
+        LookAtPlayer();
         string uiName = SingleBase<GameConfig>.Instance.getNpcById(Id)["UIName"];
         // A UIName of "None" in config means talking only turns the NPC toward the player.
         if (uiName == "None")

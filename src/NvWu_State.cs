@@ -20,7 +20,7 @@ public class NvWu_Idle : StateBase<NvWu>
     {
         base.Enter(target);
         target.ani.Play("idle");
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.gameTimer.Register(1.2f, () =>
         {
             target.machine.ChangeState(NvWuType.Skill6);
@@ -34,7 +34,7 @@ public class NvWu_Move : StateBase<NvWu>
 
     public override void Enter(NvWu target)
     {
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("move");
         isMove = true;
         target.gameTimer.Register(5f, () =>
@@ -106,7 +106,7 @@ public class NvWu_Skill7 : StateBase<NvWu>
 
     public override void Execute(NvWu target)
     {
-        target.LootAtPlayer();
+        target.LookAtPlayer();
 
         if (isFly)
         {
@@ -151,7 +151,7 @@ public class NvWu_Skill8 : StateBase<NvWu>
 
     public override void Execute(NvWu target)
     {
-        target.LootAtPlayer();
+        target.LookAtPlayer();
 
         if (isFly)
         {
@@ -181,7 +181,7 @@ public class NvWu_Skill9 : StateBase<NvWu>
         target.gameTimer.Register(1f, () =>
         {
             target.ani.speed = 1;
-            target.LootAtPlayer();
+            target.LookAtPlayer();
             target.ani.Play("back");
             isBack = true;
             target.gameTimer.Register(0.542f, () =>

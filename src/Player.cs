@@ -137,12 +137,12 @@ public class Player : ICharacter {
     private void updateMoveSpeedCallback(float val) {
         MoveSpeed=val;
     }
-    private void _TryAddEvents(CommandType type,string eventName,EventCallbeck callback) {
+    private void _TryAddEvents(CommandType type,string eventName,EventCallback callback) {
         if (PlayerProperty.Instance.HasSkill(type)) {
             EventManager.Instance.AddEventListener(eventName,callback);
         }
     }
-    private void _TryRemoveEvents(CommandType type ,string eventName,EventCallbeck callback) {
+    private void _TryRemoveEvents(CommandType type ,string eventName,EventCallback callback) {
         EventManager.Instance.RemoveEventListener(eventName,callback);
     }
     private void onJumpCallBack(object args) {

@@ -6,7 +6,7 @@ public class RenMa_Attack1 : StateBase<RenMa>
     public override void Enter(RenMa target)
     {
         base.Enter(target);
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("attack1", 0, 0);
         target.gameTimer.Register(0.5f, () =>
         {

@@ -6,7 +6,7 @@ public class RenMa_Attack3 : StateBase<RenMa>
     public override void Enter(RenMa target)
     {
         base.Enter(target);
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("attack3");
         target.gameTimer.Register(0.56f, () => {
             target.PlaySound("Sounds/attack1");

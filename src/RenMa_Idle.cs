@@ -7,7 +7,7 @@ public class RenMa_Idle : StateBase<RenMa>
     {
         base.Enter(target);
         target.ani.Play("idle");
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.gameTimer.Register(1.2f, () => { target.PlayAi(); });
     }
 }

@@ -6,7 +6,7 @@ public class RenMa_Jump : StateBase<RenMa>
     public override void Enter(RenMa target)
     {
         base.Enter(target);
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("jump", 0, 0);
         Vector3 playerPos = Singleton<GameFacade>.Instance.PlayerManager.pCtl.transform.position;
         playerPos.y = target.transform.position.y;

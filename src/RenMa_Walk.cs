@@ -13,7 +13,7 @@ public class RenMa_Walk : StateBase<RenMa>
     public override void Execute(RenMa target)
     {
         base.Execute(target);
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.Move(3);
         if(target.GetDistancePlayer_X() <= 1)
         {

@@ -11,7 +11,7 @@ public class ShiTouRen_Attack1 : StateBase<ShiTouRen>
         pos.y = playerPos.y + 0.5f;
         pos.x = playerPos.x + Mathf.Sign(Random.Range(-5, 5)) * Random.Range(3, 5);
         target.transform.DOMove(pos, 1).onComplete = () => {
-            target.LootAtPlayer();
+            target.LookAtPlayer();
             Vector3 dir = (target.attack2Tf.position - target.transform.position).normalized;
             dir.y = 0;
             target.ani.Play("attack1");

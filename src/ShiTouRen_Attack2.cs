@@ -20,7 +20,7 @@ public class ShiTouRen_Attack2 : StateBase<ShiTouRen>
             if(target.CurHp < target.MaxHp / 2f)
             {
                 isMove = true;
-                target.LootAtPlayer();
+                target.LookAtPlayer();
                 moveDir = target.GetPlayerDir();
                 isAttack = true;
                 attaktTime = 1;
@@ -47,12 +47,12 @@ public class ShiTouRen_Attack2 : StateBase<ShiTouRen>
             if(viewPos.x == 0)
             {
                 moveDir.x = 1;
-                target.LootAtPlayer();
+                target.LookAtPlayer();
             }
             else if(viewPos.x == 1)
             {
                 moveDir.x = -1;
-                target.LootAtPlayer();
+                target.LookAtPlayer();
             }
             if(viewPos.y == 0) moveDir.y = 1;
             else if(viewPos.y == 1) moveDir.y = -1;

@@ -11,14 +11,14 @@ public class ShiTouRen_Attack3 : StateBase<ShiTouRen>
         playerPos.x = target.transform.position.x;
         target.transform.DOMove(playerPos, 0.8f).onComplete = () => {
             target.gameTimer.Register(1, () => {
-                target.LootAtPlayer();
+                target.LookAtPlayer();
                 target.ani.Play("attack3");
                 target.CreateLineBullet();
                 target.gameTimer.Register(0.5f, () => { target.PlaySound("Sounds/laserBlast"); });
                 target.gameTimer.Register(1, () => {
                     if(target.CurHp < target.MaxHp / 2f)
                     {
-                        target.LootAtPlayer();
+                        target.LookAtPlayer();
                         target.ani.Play("attack3");
                         target.CreateLineBullet();
                         target.gameTimer.Register(0.5f, () =>  { target.PlaySound("Sounds/laserBlast"); });

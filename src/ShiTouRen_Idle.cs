@@ -7,7 +7,7 @@ public class ShiTouRen_Idle : StateBase<ShiTouRen>
     {
         base.Enter(target);
         target.ani.Play("idle");
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.gameTimer.Register(1.8f, () => { target.machine.ChangeState(ShiTouRenType.Move);});
     }
 }

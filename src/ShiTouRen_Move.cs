@@ -8,7 +8,7 @@ public class ShiTouRen_Move : StateBase<ShiTouRen>
     public override void Enter(ShiTouRen target)
     {
         base.Enter(target);
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("move");
         moveDir = target.GetPlayerDir();
         target.gameTimer.Register(1, () => 

@@ -7,7 +7,7 @@ public class WuGui_Idle : StateBase<WuGui>
     {
         base.Enter(target);
         target.ani.Play("Idle");
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.body.velocity = Vector2.zero;
         target.gameTimer.Register(1.25f, () => { target.ChangeAttack();});
     }

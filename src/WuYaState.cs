@@ -8,7 +8,7 @@ public class WuYa_Attack1:StateBase<WuYa>
     public override void Enter(WuYa target)
     {
         base.Enter(target);
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("attack1");
         target.gameTimer.Register(0.245f, () =>
         {
@@ -33,7 +33,7 @@ public class WuYa_Attack2:StateBase<WuYa>
     public override void Enter(WuYa target)
     {
         base.Enter(target);
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("attack2");
         target.gameTimer.Register(0.35f, () =>
         {
@@ -140,7 +140,7 @@ public class WuYa_Move:StateBase<WuYa>
         moveTime-=Time.deltaTime;
         if (lookTime<=0)
         {
-            target.LootAtPlayer();
+            target.LookAtPlayer();
             lookTime = 0.2f;
         }
         target.Move();

@@ -43,7 +43,7 @@ public class WuYaoWang_Attack : StateBase<WuYaoWang>
     {
         if (isMove && target.GetDistancePlayer_X() >= 0.5f)
         {
-            target.LootAtPlayer();
+            target.LookAtPlayer();
             target.Move();
         }
     }

@@ -4,7 +4,7 @@ public class WuYaoWang_Idle : StateBase<WuYaoWang>
 {
     public override void Enter(WuYaoWang target)
     {
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("idle");
         target.gameTimer.Register(1.2f, () => {
             target.PlayAi();

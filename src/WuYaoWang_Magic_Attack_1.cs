@@ -7,7 +7,7 @@ public class WuYaoWang_Magic_Attack_1 : StateBase<WuYaoWang>
     public override void Enter(WuYaoWang target)
     {
         isMove = true;
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.ani.Play("move_b");
         target.sp.DOFade(0, 0.8f);
         target.gameTimer.Register(1f, () =>
@@ -29,12 +29,12 @@ public class WuYaoWang_Magic_Attack_1 : StateBase<WuYaoWang>
             target.transform.position = tempPos;
 
 
-            target.LootAtPlayer();
+            target.LookAtPlayer();
             target.sp.DOFade(1, 0.8f);
         });
 
         target.gameTimer.Register(2f, delegate {
-            target.LootAtPlayer();
+            target.LookAtPlayer();
             target.ani.Play("cast1");
             target.gameTimer.Register(0.4f, () => {
                 target.CreateThunder();

@@ -5,7 +5,7 @@ public class WuYaoWang_MoveBack : StateBase<WuYaoWang>
 {
     public override void Enter(WuYaoWang target)
     {
-        target.LootAtPlayer();
+        target.LookAtPlayer();
         target.sp.DOFade(0, 1f);
         target.ani.Play("move_b");
         target.PlaySound("Sounds/foom", false);

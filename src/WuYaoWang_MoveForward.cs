@@ -17,7 +17,7 @@ public class WuYaoWang_MoveForward : StateBase<WuYaoWang>
         lookTime -= Time.deltaTime;
         if (lookTime <= 0) {
             lookTime = 0.5f;
-            target.LootAtPlayer();
+            target.LookAtPlayer();
         }
         target.Move();
     }

@@ -70,7 +70,7 @@ public class StartTests
     {
         Play.NewStart();
         Play.Do("tap btns/startBtn", "wait 0.2");
-        Assert.Contains(Play.Find("LoadingUI/Text").GetComponent<Text>().text, Defines.randownMsg);
+        Assert.Contains(Play.Find("LoadingUI/Text").GetComponent<Text>().text, Defines.randomMsg);
         float last = 0;
         bool full = false;
         while (Scene() == "loading")
