@@ -32,10 +32,8 @@ public class BulletBase : BaseActor
         var localScale = this.transform.localScale;
         localScale.x *= -1;
         this.transform.localScale = localScale;
-        Vector3 tempVec = dir;
         // dir.x is set to ±1 from the new scale sign rather than negated. Any earlier x magnitude
         // is lost.
-        tempVec.x = Mathf.Sign(localScale.x);
-        dir = tempVec;
+        dir.x = Mathf.Sign(localScale.x);
     }
 }

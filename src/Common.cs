@@ -163,8 +163,7 @@ public static class Common
     /// </summary>
     public static T TryGetComponent<T>(this Transform tf) where T : Component
     {
-        var cp = default(T);
-        cp = tf.GetComponent<T>();
+        var cp = tf.GetComponent<T>();
         if (cp == null)
         {
             cp = tf.gameObject.AddComponent<T>();

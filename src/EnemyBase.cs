@@ -268,8 +268,7 @@ public class EnemyBase : BaseActor,ICharacter
         {
             return 9999;
         }
-        float dis= (Singleton<GameFacade>.Instance.PlayerManager.pCtl.transform.position - transform.position).sqrMagnitude;
-        return dis;
+        return (Singleton<GameFacade>.Instance.PlayerManager.pCtl.transform.position - transform.position).sqrMagnitude;
     }
 
     public virtual float GetDistancePlayer_X()

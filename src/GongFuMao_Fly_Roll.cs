@@ -35,8 +35,7 @@ public class GongFuMao_Fly_Roll : StateBase<GongFuMao>
         if (isMove)
         {
             target.Move(moveDir, 15.5f);
-            var v3 = Common.LimitPosToScreen(target.transform, out viewPos);
-            target.transform.position = v3;
+            target.transform.position = Common.LimitPosToScreen(target.transform, out viewPos);
             if (viewPos.x == 0)
             {
                 // 碰到左边屏幕

@@ -58,8 +58,7 @@ public class JiaChong : EnemyBase
         {
             CurHp = 0;
         }
-        var bossUI = SingletonUI<BossHpUI>.Instance;
-        bossUI?.UpdateBossHp(CurHp, MaxHp);
+        SingletonUI<BossHpUI>.Instance?.UpdateBossHp(CurHp, MaxHp);
         base.Hit(args);
         if (CurHp == 0)
         {

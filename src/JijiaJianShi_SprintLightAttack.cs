@@ -12,8 +12,7 @@ public class JijiaJianShi_SprintLightAttack : StateBase<JiJiaJianShi>
             target.gameTimer.Register(0.1f, () =>
             {
                 target.CheckAttack(new Vector2(1.4f, 2));
-                int num = Random.Range(0, 3);
-                switch(num)
+                switch(Random.Range(0, 3))
                 {
                     case 0:
                         target.CreateJianQi();

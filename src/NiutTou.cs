@@ -55,8 +55,7 @@ public class NiutTou : EnemyBase
         {
             CurHp = 0;
         }
-        var bossUI = SingletonUI<BossHpUI>.Instance;
-        bossUI?.UpdateBossHp(CurHp, MaxHp);
+        SingletonUI<BossHpUI>.Instance?.UpdateBossHp(CurHp, MaxHp);
         base.Hit(args);
         if (CurHp == 0)
         {

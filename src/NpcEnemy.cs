@@ -11,8 +11,7 @@ public class NpcEnemy:Npc
     protected override void Start()
     {
         base.Start();
-        Dictionary<string, string> dic = SingleBase<GameConfig>.Instance.getNpcById(Id);
-        InitData(dic);
+        InitData(SingleBase<GameConfig>.Instance.getNpcById(Id));
     }
     public override void AddEvents()
     {

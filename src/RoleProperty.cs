@@ -133,8 +133,7 @@ public class RoleProperty
     {
         var skillId = shopData["Arg1"];
         // Owning a skill twice is avoided, so a repeat purchase adds nothing.
-        var sIndex = skillArr.IndexOf(skillId);
-        if (sIndex == -1)
+        if (skillArr.IndexOf(skillId) == -1)
         {
             skillArr.Add(skillId);
         }

@@ -23,9 +23,7 @@ public class SaveManager : BaseManager
     }
 
     public void LoadData() {
-        string str = PlayerPrefs.GetString(Defines.SaveDataKey);
-
-        SaveData data = JsonUtility.FromJson<SaveData>(str);
+        SaveData data = JsonUtility.FromJson<SaveData>(PlayerPrefs.GetString(Defines.SaveDataKey));
 
         RoleProperty.Instance.levelDic.Clear();
 
@@ -130,7 +128,7 @@ public class SaveManager : BaseManager
         foreach (var item in PlayerProperty.Instance.skillDic)
         {
             data.skillTypeArr.Add(item.Key);
-            data.skillIdsArr.Add((string)item.Value);
+            data.skillIdsArr.Add(item.Value);
         }
         #endregion
 
@@ -170,7 +168,6 @@ public class SaveManager : BaseManager
         data.joystickScale = Defines.JoystickScale;
         #endregion
 
-        string str = JsonUtility.ToJson(data);
-        PlayerPrefs.SetString(Defines.SaveDataKey, str);
+        PlayerPrefs.SetString(Defines.SaveDataKey, JsonUtility.ToJson(data));
     }
 }

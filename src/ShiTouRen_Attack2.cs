@@ -42,8 +42,7 @@ public class ShiTouRen_Attack2 : StateBase<ShiTouRen>
         if(isMove)
         {
             target.Move(moveDir, 4.5f);
-            Vector3 pos = Common.LimitPosToScreen(target.transform, out viewPos);
-            target.transform.position = pos;
+            target.transform.position = Common.LimitPosToScreen(target.transform, out viewPos);
             if(viewPos.x == 0)
             {
                 moveDir.x = 1;

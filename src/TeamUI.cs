@@ -23,9 +23,7 @@ public class ShopUI : SingletonUI<ShopUI>
     protected override void AddEvents()
     {
         base.AddEvents();
-        //将局部变量先赋值给临时变量，Lamda表达式会自动生成闭包代码，以后返回该引用
-        var temp = this;
-        Find<Button>("close").onClick.AddListener(() => temp.Close());
+        Find<Button>("close").onClick.AddListener(() => Close());
         
         RoleProperty.Instance.Money.delegateMethod += UpdateMoneyTxt;
     }
@@ -93,8 +91,7 @@ public class ShopUI : SingletonUI<ShopUI>
                             return;
                         }
 
-                        bool res = RoleProperty.Instance.BuyShopById(shopItem);
-                        if (res)
+                        if (RoleProperty.Instance.BuyShopById(shopItem))
                         {
                             itemObj.transform.Find("buyBtn/Text").GetComponent<Text>().text = "售空";
                             //清除已有事件
