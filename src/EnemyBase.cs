@@ -289,14 +289,14 @@ public class EnemyBase : BaseActor,ICharacter
     public void OnDieCallBack()
     {
 
-        string enemyId = Singleton<GameFacade>.Instance.SceneManager.GetCurrentLevelId();
+        string levelId = Singleton<GameFacade>.Instance.SceneManager.GetCurrentLevelId();
 
-        string awardId = SingleBase<GameConfig>.Instance.getEnemyById(Id)["ReWard"];
+        string reward = SingleBase<GameConfig>.Instance.getEnemyById(Id)["ReWard"];
 
         TreasureBox box = SimpleFactory.CreateModel<TreasureBox>("baoxiang");
         box.transform.position = Vector3.zero;
 
-        box.InitReWard(Id,awardId);
+        box.InitReWard(Id,reward);
     }
     /// <summary>
     /// 创建子弹

@@ -27,13 +27,13 @@ public class GeDouWang_Bullet_Attack_1 : StateBase<GeDouWang>
         }
     }
 
-    private void CreateFireBullet<T>(GeDouWang target,int i) where T:BulletBase
+    private void CreateFireBullet<T>(GeDouWang target,int dirY) where T:BulletBase
     {
 
         T bullet= target.CreateBullet<T>("sunBullet", target.attackTf.position,"Sounds/fireball");
         Vector3 b_dir = Vector3.zero;
         b_dir.x = Mathf.Sign(target.transform.localScale.x);
-        b_dir.y = i;
+        b_dir.y = dirY;
         bullet.dir = b_dir;
         bullet.Attack = 2;
         bullet.MoveSpeed = Random.Range(10, 15);

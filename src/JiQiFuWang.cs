@@ -62,13 +62,13 @@ public class JiQiFuWang : EnemyBase
 
     public void CreateThunder()
     {
-        int num = 3;
+        int thunderCount = 3;
         Vector2 viewPort = Camera.main.WorldToViewportPoint(transform.position);
         viewPort.y = 0.5f;
         Vector3 worldPos = Camera.main.ViewportToWorldPoint(viewPort);
         worldPos.z = 0f;
         bool _isRight = IsRight();
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < thunderCount; i++)
         {
             gameTimer.Register(i * 0.15f, () =>
             {

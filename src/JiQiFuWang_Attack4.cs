@@ -9,9 +9,9 @@ public class JiQiFuWang_Attack4 : StateBase<JiQiFuWang>
 
         target.LookAtPlayer();
         target.ani.Play("attack4", 0, 0);
-        Vector3 nextDir = Singleton<GameFacade>.Instance.PlayerManager.pCtl.transform.position;
-        nextDir.y = target.transform.position.y;
-        target.transform.DOJump(nextDir, 2f, 1, 0.35f).SetDelay(0.1f).onComplete = () =>
+        Vector3 targetPos = Singleton<GameFacade>.Instance.PlayerManager.pCtl.transform.position;
+        targetPos.y = target.transform.position.y;
+        target.transform.DOJump(targetPos, 2f, 1, 0.35f).SetDelay(0.1f).onComplete = () =>
         {
             target.AttackCheck(target, target.attackTf.position, new Vector2(2.5f, 1.5f), Defines.PlayerMask);
             //二阶段多发子弹

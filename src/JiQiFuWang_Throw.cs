@@ -9,12 +9,12 @@ public class JiQiFuWang_Throw : StateBase<JiQiFuWang>
         target.ani.Play("throw", 0, 0);
         target.gameTimer.Register(0.2f, () =>
         {
-            var bullets = target.CreateBullet<ShiTouRen_Bullet>("shitou_bullet", target.attackTf.position, "Sounds/slimeball");
+            var bullet = target.CreateBullet<ShiTouRen_Bullet>("shitou_bullet", target.attackTf.position, "Sounds/slimeball");
             //方向朝向玩家
             Vector3 dir = Vector3.zero;
             dir.x = Mathf.Sign(target.transform.localScale.x);
             dir.y = 0;
-            bullets.Init(dir);
+            bullet.Init(dir);
         });
         target.gameTimer.Register(0.533f, () =>
         {

@@ -69,13 +69,13 @@ public class JiaChong : EnemyBase
 
     public void CreateShiTou()
     {
-        int num = 10;
+        int stoneCount = 10;
         Vector2 viewPort = Camera.main.WorldToViewportPoint(transform.position);
         viewPort.y = 1f;
         Vector3 worldPos = Camera.main.ViewportToWorldPoint(viewPort);
         worldPos.z = 0f;
         bool _isRight = IsRight();
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < stoneCount; i++)
         {
             var model = SimpleFactory.CreateModel("jiachongBullet");
             model.AddComponent<JiaChong_Bullet>();

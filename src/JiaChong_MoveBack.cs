@@ -15,9 +15,9 @@ public class JiaChong_MoveBack : StateBase<JiaChong>
         {
             endScreenPos.x = 1f;
         }
-        Vector3 dir = Camera.main.ViewportToWorldPoint(endScreenPos);
+        Vector3 endWorldPos = Camera.main.ViewportToWorldPoint(endScreenPos);
 
-        float dis = Mathf.Abs(dir.x - target.transform.position.x);
+        float dis = Mathf.Abs(endWorldPos.x - target.transform.position.x);
         float time = dis / target.MoveSpeed;
         target.gameTimer.Register(time, () =>
         {

@@ -23,7 +23,7 @@ public class LoginUI : SingletonUI<LoginUI>
         Register("btns/zhizuozheBtn").onClick = OnTeamBtn;
     }
 
-    private void OnTeamBtn(GameObject arg1, PointerEventData arg2)
+    private void OnTeamBtn(GameObject o, PointerEventData pData)
     {
         Singleton<GameFacade>.Instance.UIManager.ShowUI(UIType.TeamUI);
     }

@@ -20,7 +20,7 @@ public class Mask : PostEffectsBase
     public Shader myShader;
     private Material mat;
     public Transform target;
-    private Vector2 mousePos;
+    private Vector2 screenPos;
     public Material material
     {
         get
@@ -65,10 +65,10 @@ public class Mask : PostEffectsBase
         // removed here.
         if (target!=null)
         {
-            mousePos = Singleton<GameFacade>.Instance.PostEffectManager.cam.WorldToScreenPoint((Vector2)target.position);
+            screenPos = Singleton<GameFacade>.Instance.PostEffectManager.cam.WorldToScreenPoint((Vector2)target.position);
             // Pixels to fractions. For example, x = 960 on a 1920-wide screen gives 0.5.
-            pos.x = mousePos.x / Screen.width;
-            pos.y = mousePos.y / Screen.height;
+            pos.x = screenPos.x / Screen.width;
+            pos.y = screenPos.y / Screen.height;
             // dt is the remaining lifetime in seconds; at zero the effect is removed.
             dt -= Time.deltaTime;
             if (dt <= 0)

@@ -99,8 +99,8 @@ public class NiuTouRen_Die : StateBase<NiuTouRen>
         target.ani.Play("die");
         target.gameTimer.Register(2f, () =>
         {
-            GameObject[] ts = GameObject.FindGameObjectsWithTag("trap");
-            foreach (var item in ts)
+            GameObject[] traps = GameObject.FindGameObjectsWithTag("trap");
+            foreach (var item in traps)
             {
                 item.GetComponent<Platform_Move>().DoMove();
             }

@@ -68,8 +68,8 @@ public class NpcTreasureBox:TreasureBox
     protected override void getRandomMoney()
     {
         // Integer Range excludes the max, so this gives 1 to 3 coins.
-        int num = Random.Range(1, 4);
-        RoleProperty.Instance.Money.Value += num;
-        Singleton<GameFacade>.Instance.UIManager.ShowTip("获得金币:"+num);
+        int money = Random.Range(1, 4);
+        RoleProperty.Instance.Money.Value += money;
+        Singleton<GameFacade>.Instance.UIManager.ShowTip("获得金币:"+money);
     }
 }

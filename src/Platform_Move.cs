@@ -29,11 +29,11 @@ public class Platform_Move:PlatForm_Die
         // Only the player's solid collider counts; its trigger colliders are skipped.
         if (col.transform.CompareTag("Player")&&!col.isTrigger)
         {
-            PlayerController pl = col.transform.GetComponent<PlayerController>();
-            if (pl != null)
+            PlayerController pCtl = col.transform.GetComponent<PlayerController>();
+            if (pCtl != null)
             {
                 // Dash, roll and death pass through the platform unharmed.
-                if (pl.pl.cmd is CommandDash || pl.pl.cmd is CommandRoll || pl.pl.cmd is CommandDie)
+                if (pCtl.pl.cmd is CommandDash || pCtl.pl.cmd is CommandRoll || pCtl.pl.cmd is CommandDie)
                 {
                     return;
                 }

@@ -154,7 +154,7 @@ public class PlayerProperty
         MoveSpeed.Value = float.Parse(data["MoveSpeed"]);
         JumpSpeed.Value= float.Parse(data["JumpSpeed"]);
         //设置潜力值
-        int num = 0;
+        int potential = 0;
         // Counts bosses whose reward entry has "Potential" set to true. For example, three bosses
         // of which two gave it yields 2. This needs RoleProperty.Init to have created
         // bossReWardDic.
@@ -165,11 +165,11 @@ public class PlayerProperty
             {
                 if (dic["Potential"])
                 {
-                    num++;
+                    potential++;
                 }
             }
         }
-        Potential.Value = num;
+        Potential.Value = potential;
     }
 
     public void Update()

@@ -66,8 +66,8 @@ public class RoleProperty
         while (true)
         {
             //闪现 伤害加成 潜力值加成 潜力值加成 恢复血量
-            int cc = UnityEngine.Random.Range(0, SingleBase<GameConfig>.Instance.getShopLines().Count);
-            var shopData = SingleBase<GameConfig>.Instance.getShopLines()[cc];
+            int lineIndex = UnityEngine.Random.Range(0, SingleBase<GameConfig>.Instance.getShopLines().Count);
+            var shopData = SingleBase<GameConfig>.Instance.getShopLines()[lineIndex];
             if (!shopDic.ContainsKey(shopData["Id"]))
             {
                 shopDic.Add(shopData["Id"], false);

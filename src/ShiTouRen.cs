@@ -61,13 +61,13 @@ public class ShiTouRen : EnemyBase
 
     public void CreateLineBullet()
     {
-        ShiTouRen_LineBullet shiTouRen_LineBullet = SimpleFactory.CreateModel<ShiTouRen_LineBullet>("lineBullet");
-        shiTouRen_LineBullet.Attack = Attack;
-        shiTouRen_LineBullet.transform.position = attackTf.position;
+        ShiTouRen_LineBullet lineBullet = SimpleFactory.CreateModel<ShiTouRen_LineBullet>("lineBullet");
+        lineBullet.Attack = Attack;
+        lineBullet.transform.position = attackTf.position;
         float x = Mathf.Sign(transform.localScale.x);
-        Vector3 scale = shiTouRen_LineBullet.transform.localScale;
+        Vector3 scale = lineBullet.transform.localScale;
         scale.x *= x;
-        shiTouRen_LineBullet.transform.localScale = scale;
-        Destroy(shiTouRen_LineBullet.gameObject, 1);
+        lineBullet.transform.localScale = scale;
+        Destroy(lineBullet.gameObject, 1);
     }
 }

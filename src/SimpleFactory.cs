@@ -23,7 +23,7 @@ public static class SimpleFactory
         // Resources.Load returns null for a missing effect, and Instantiate then throws
         // ArgumentException.
         GameObject go = Resources.Load("Effect/" + effectName) as GameObject;
-        GameObject player = MonoBehaviour.Instantiate(go);
+        GameObject effect = MonoBehaviour.Instantiate(go);
 
         // The result always lands on z = 0. For an unrotated orthographic camera, x and y come
         // back unchanged.
@@ -31,10 +31,10 @@ public static class SimpleFactory
         screenPos.z = 0;
         Vector3 lastWorldPos = Camera.main.ScreenToWorldPoint(screenPos);
         lastWorldPos.z = 0;
-        player.transform.position = lastWorldPos;
+        effect.transform.position = lastWorldPos;
         // The effect destroys itself after t seconds, 3 by default.
-        MonoBehaviour.Destroy(player, t);
-        return player;
+        MonoBehaviour.Destroy(effect, t);
+        return effect;
     }
 
     /// <summary>

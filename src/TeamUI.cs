@@ -61,13 +61,13 @@ public class ShopUI : SingletonUI<ShopUI>
         //根据商城记录创建商品界面
         foreach (var item in RoleProperty.Instance.shopDic)
         {
-            var md5Id = item.Key;
+            var shopId = item.Key;
             var value = item.Value;
 
             GameObject itemObj = GameObject.Instantiate(this.Find("bg/item"), this.Find("bg/content").transform);
 
             itemObj.SetActive(true);
-            var shopItem = SingleBase<GameConfig>.Instance.getShopById(md5Id);
+            var shopItem = SingleBase<GameConfig>.Instance.getShopById(shopId);
             if (shopItem != null)
             {
                 //icon

@@ -80,8 +80,8 @@ public class TreasureBox:Npc
     protected virtual void getRandomMoney()
     {
         // Integer Range excludes the max, so this gives 2 to 9 coins.
-        int num = Random.Range(2, 10);
-        RoleProperty.Instance.Money.Value += num;
-        SingletonUI<RewardUI>.Instance?.ShowRewardMsg("获得金币:" + num);
+        int money = Random.Range(2, 10);
+        RoleProperty.Instance.Money.Value += money;
+        SingletonUI<RewardUI>.Instance?.ShowRewardMsg("获得金币:" + money);
     }
 }

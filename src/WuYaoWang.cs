@@ -73,7 +73,7 @@ public class WuYaoWang : EnemyBase
     }
 
     public void CreateThunder() {
-        int num = 5;
+        int thunderCount = 5;
 
         Vector2 tempVector2 = Camera.main.WorldToViewportPoint(transform.position);
         tempVector2.y = 0.5f;
@@ -82,11 +82,11 @@ public class WuYaoWang : EnemyBase
 
         bool _isRight = IsRight();
 
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < thunderCount; i++)
         {
             gameTimer.Register(i * 0.35f, () => {
-                var v = SimpleFactory.CreateModel<Thunder>("thunder");
-                v.transform.position = tempPos;
+                var thunder = SimpleFactory.CreateModel<Thunder>("thunder");
+                thunder.transform.position = tempPos;
 
                 if (_isRight)
                 {
