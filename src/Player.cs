@@ -98,7 +98,7 @@ public class Player : ICharacter {
         EventManager.Instance.AddEventListener(Defines.OnRollEvent, onRollCallBack);
         EventManager.Instance.AddEventListener(Defines.OnAttackEvent, onAttackCallBack);
         EventManager.Instance.AddEventListener(Defines.OnTalkEvent, onTalkCallBack);
-        PlayerProperty.Instance.Attack.delegateMethod+=updataAttackCallback;
+        PlayerProperty.Instance.Attack.delegateMethod+=updateAttackCallback;
         PlayerProperty.Instance.JumpSpeed.delegateMethod+=updateJumpSpeedCallback;
         PlayerProperty.Instance.MoveSpeed.delegateMethod+=updateMoveSpeedCallback;
         AddSkillEvents();
@@ -116,7 +116,7 @@ public class Player : ICharacter {
         EventManager.Instance.RemoveEventListener(Defines.OnRollEvent, onRollCallBack);
         EventManager.Instance.RemoveEventListener(Defines.OnAttackEvent, onAttackCallBack);
         EventManager.Instance.RemoveEventListener(Defines.OnTalkEvent, onTalkCallBack);
-        PlayerProperty.Instance.Attack.delegateMethod-=updataAttackCallback;
+        PlayerProperty.Instance.Attack.delegateMethod-=updateAttackCallback;
         PlayerProperty.Instance.JumpSpeed.delegateMethod-=updateJumpSpeedCallback;
         PlayerProperty.Instance.MoveSpeed.delegateMethod-=updateMoveSpeedCallback;
         RemoveSkillEvents();
@@ -128,7 +128,7 @@ public class Player : ICharacter {
         _TryRemoveEvents(CommandType.WallSlide,Defines.OnWallSlideEvent,onWallSlideCallBack);
         _TryRemoveEvents(CommandType.Bullet,Defines.OnBulletEvent,onCreateBulletCallBack);
     }
-    private void updataAttackCallback(float val) {
+    private void updateAttackCallback(float val) {
         Attack=val;
     }
     private void updateJumpSpeedCallback(float val) {

@@ -7,7 +7,7 @@ public class ShiTouRen_Attack2 : StateBase<ShiTouRen>
     private Vector3 moveDir;
     private Vector3 viewPos;
     private bool isAttack;
-    private float attaktTime;
+    private float attackTime;
 
     public override void Enter(ShiTouRen target)
     {
@@ -15,7 +15,7 @@ public class ShiTouRen_Attack2 : StateBase<ShiTouRen>
         target.ani.Play("attack2");
         isMove = false;
         isAttack = false;
-        attaktTime = 0;
+        attackTime = 0;
         target.gameTimer.Register(1,  () => {
             if(target.CurHp < target.MaxHp / 2f)
             {
@@ -23,13 +23,13 @@ public class ShiTouRen_Attack2 : StateBase<ShiTouRen>
                 target.LookAtPlayer();
                 moveDir = target.GetPlayerDir();
                 isAttack = true;
-                attaktTime = 1;
+                attackTime = 1;
             }
             else
             {
                 target.transform.DOMove(Random.insideUnitCircle, 1).onComplete = () => {
                     isAttack = true;
-                    attaktTime = 1;
+                    attackTime = 1;
                     };
             }
             target.gameTimer.Register(8,  () => { target.machine.ChangeState(ShiTouRenType.Attack3); });
@@ -58,10 +58,10 @@ public class ShiTouRen_Attack2 : StateBase<ShiTouRen>
         }
         if(isAttack)
         {
-            attaktTime -= Time.deltaTime;
-            if(attaktTime <= 0)
+            attackTime -= Time.deltaTime;
+            if(attackTime <= 0)
             {
-                attaktTime = 1;
+                attackTime = 1;
                 isMove = false;
                 target.gameTimer.Register(0.2f, () => { isMove = true;});
                 target.PlaySound("Sounds/slimeball");

@@ -91,7 +91,7 @@ public class WuGui : EnemyBase
     /// <summary>
     /// 创建火球
     /// </summary>
-    public void CraeteFireBullet()
+    public void CreateFireBullet()
     {
         for (int i = 0; i < bulletCount; i++)
         {

@@ -15,7 +15,7 @@ public class WuGui_Attack1 : StateBase<WuGui>
                 target.PlaySound("Sounds/attack2");
                 target.gameTimer.Register(0.097f, () => {
                     target.AttackCheck(target, target.attack2Tf.position, new Vector2(3, 2), Defines.PlayerMask);
-                    target.CraeteFireBullet();
+                    target.CreateFireBullet();
                 });
                 target.gameTimer.Register(0.683f, () => { target.machine.ChangeState(WuGuiType.Idle);});
             });
