@@ -48,8 +48,6 @@ public class BaseUI
                 item.onDrag = null;
                 item.onBeginDrag = null;
                 item.onEndDrag = null;
-                item.onBeginDrag = null;
-                item.onEndDrag = null;
             }
             GameObject.Destroy(m_go);
         }

@@ -71,7 +71,7 @@ public static class Defines
     #region inputUI
     /// <summary>
     /// These are the default on-screen control layout in canvas units. SaveData has a pos/scale
-    /// pair for each control. Scale z stays 1.
+    /// pair for each control.
     /// </summary>
     public static Vector2 JumpBtnPos = new Vector2(347f, -191f);
     public static Vector3 JumpBtnScale = new Vector3(1.2f, 1.2f , 1f);

@@ -103,14 +103,14 @@ public class JiJiaJianShi : EnemyBase
     public void CreateJianQi()
     {
         var bullet = SimpleFactory.CreateModel<JiJiaJianShiBullet>("circleBullet");
-        bullet.Init((int)Mathf.Sign(transform.transform.localScale.x));
+        bullet.Init((int)Mathf.Sign(transform.localScale.x));
         bullet.transform.position = transform.position;
     }
 
     public void CreateJianQiRound(float r)
     {
         var bullet = SimpleFactory.CreateModel<JiJiaJianShiRoundBullet>("circleBullet");
-        bullet.Init((int)Mathf.Sign(transform.transform.localScale.x), r);
+        bullet.Init((int)Mathf.Sign(transform.localScale.x), r);
         bullet.transform.position = attackTf.position;
     }
 }

@@ -41,8 +41,6 @@ public class RoleProperty
 
     public void Init()
     {
-        // Collections are created before UpdateShopData and PlayerProperty.Init run, because both
-        // depend on this state.
         levelDic = new Dictionary<string, bool>();
         bossReWardDic = new Dictionary<string, Dictionary<string, bool>>();
         RunReTime = new PropertyElement<long>();
@@ -50,7 +48,7 @@ public class RoleProperty
         Money.Value = 0;
         // Whole seconds since year 1: ticks are 100 ns, so there are 10,000,000 per second, and
         // the integer division drops the fraction.
-        RunReTime.Value = DateTime.Now.Ticks / 10000000;
+        RunReTime.Value = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
         levelDic.Add("10001", false);
         skillArr = new List<string>();
         // Seconds; 1800 is 30 minutes.
@@ -85,7 +83,7 @@ public class RoleProperty
     public float RunTimeDiff()
     {
         // Whole seconds since Init. For example, 90 seconds after Init this returns 90.
-        return DateTime.Now.Ticks / 10000000 - RunReTime.Value;
+        return DateTime.Now.Ticks / TimeSpan.TicksPerSecond - RunReTime.Value;
     }
     public bool BuyShopById(Dictionary<string, string> shopData)
     {

@@ -126,7 +126,7 @@ public class ShopUI : SingletonUI<ShopUI>
             //界面更新
             UpdateShopItem();
             ///跳转后记录最新记录时间
-            RoleProperty.Instance.RunReTime.Value = DateTime.Now.Ticks / 10000000;
+            RoleProperty.Instance.RunReTime.Value = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
         }
         //显示距下次刷新的剩余时间
         TimeSpan timeSpan = new TimeSpan(0, 0, System.Convert.ToInt32(RoleProperty.Instance.RecoverTime - RoleProperty.Instance.RunTimeDiff()));
