@@ -19,12 +19,12 @@ public class NpcTreasureBox:TreasureBox
         string[] strArr = reWardStr.Split('-');
         // Weighted pick: roll 0..100 and subtract each rate until the roll fits. With <= here,
         // rates 30,10 and a roll of 35 give 35>30, then 5<=10 picks the second entry.
-        int index = Random.Range(0, 101);
+        int roll = Random.Range(0, 101);
         for (int i = 0; i < strArr.Length; i++)
         {
             string[] itemArr = strArr[i].Split(':');
             int rate = int.Parse(itemArr[2]);
-            if (index <= rate)
+            if (roll <= rate)
             {
                 // An unknown type that wins the roll falls through the switch, and the roll moves
                 // on to the next entry.
@@ -58,7 +58,7 @@ public class NpcTreasureBox:TreasureBox
                         return;
                 }
             }
-            index -= rate;
+            roll -= rate;
         }
 
         // Reached when the roll exceeds every remaining rate.

@@ -35,7 +35,7 @@ public class SelectLevelUI : SingletonUI<SelectLevelUI>
         minPos_x = movePos_x - (lines.Count - 3) * 750;
 
        
-        int count = -1;
+        int lastUnlocked = -1;
 
         for (int i = 0; i < lines.Count; i++)
         {
@@ -58,7 +58,7 @@ public class SelectLevelUI : SingletonUI<SelectLevelUI>
             }
             else
             {
-                count = i;
+                lastUnlocked = i;
 
                 item.transform.Find("Text").GetComponent<Text>().text = dic["Name"];
 
@@ -85,7 +85,7 @@ public class SelectLevelUI : SingletonUI<SelectLevelUI>
 
         }
 
-        movePos_x -= count * 750;
+        movePos_x -= lastUnlocked * 750;
 
         if (movePos_x < minPos_x)
         {

@@ -32,12 +32,12 @@ public class TreasureBox:Npc
         // Roll 0..100. Here < is strict, so rate 30 takes rolls 0-29. With rates 30,10 a roll of
         // 35 leaves 5<10 and picks the second entry; rolls of 40 and above fall through to random
         // money.
-        int index = Random.Range(0, 101);
+        int roll = Random.Range(0, 101);
         for (int i = 0; i < strArr.Length; i++)
         {
             string[] itemArr = strArr[i].Split(':');
             int rate = int.Parse(itemArr[2]);
-            if (index < rate)
+            if (roll < rate)
             {
                 switch (itemArr[0])
                 {
@@ -71,7 +71,7 @@ public class TreasureBox:Npc
                         return;
                 }
             }
-            index -= rate;
+            roll -= rate;
         }
 
         getRandomMoney();
